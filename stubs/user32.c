@@ -1,7 +1,5 @@
 /* Stand-in for Windows' user32.dll, which is a host and not rebuilt: the hotkey calls of
    HotkeyControl, and FindHotKey, which plays the keyboard by finding who holds a hotkey's keys. */
-#include <stddef.h>
-
 #define MAX_HOTKEYS 256
 
 static struct { void *hwnd; int id, modifiers, vk, used; } hotkeys[MAX_HOTKEYS];
