@@ -98,6 +98,7 @@ namespace Garromex
         public void RemoveJScriptHotkey(int id)
         {
             UnregisterHotKey(Handle, id);
+            m_handlerList.Remove(id);
         }
 
         protected override void WndProc(ref Message m) 
@@ -136,7 +137,7 @@ namespace Garromex
 				ret += ModAlt;
 			}
 
-			if ((k & Keys.LWin) == Keys.LWin)
+			if ((k & Keys.KeyCode) == Keys.LWin)
 			{
 				ret += ModWin;
 			}
@@ -145,11 +146,11 @@ namespace Garromex
 		}
 
 		///<summary>
-		/// Assume only a single character fits in the 7 least significant bits
+		/// The virtual key code; a single character is its own code
 		///</summary>
 		private static byte CharCodeFromKeys(Keys k)
 		{
-			byte ret = 0;
+			byte ret = (byte)(k & Keys.KeyCode);
 			if (k.ToString().Length == 1 || (k.ToString().Length > 2 && k.ToString()[1] == ','))
 			{
 				ret = (byte)k.ToString()[0];

@@ -10,6 +10,7 @@ namespace Garromex
 		[Theory]
 		[InlineData(Keys.Control | Keys.Alt | Keys.H, ModControl | ModAlt, 'H')]
 		[InlineData(Keys.Control | Keys.D1, ModControl, '1')]
+		[InlineData(Keys.F5, 0, 0x74)]
 		public void CallbackHotkeyRunsWhenPressedAndHoldsItsKeys(Keys keys, int modifiers, int vkey)
 		{
 			HotkeyControl control = new HotkeyControl();
