@@ -37,7 +37,7 @@ namespace Garromex
 		public const int magicNumber = 4242;
 
 		[DllImport("user32.dll")]
-		private static extern bool RegisterHotKey(IntPtr hWnd, int id, int fsModifiers, int vlc);
+		private static extern bool RegisterHotKey(IntPtr hWnd, int id, int fsModifiers, int vk);
 		[DllImport("user32.dll")]
 		private static extern bool UnregisterHotKey(IntPtr hWnd, int id);
 
